@@ -16,6 +16,13 @@ namespace KSlAppruExample
             string error;
             int login = appru.ProgramLogin(new object[] { args[2], args[3] }, out dataOut, out error);
             Console.WriteLine("ProgramLogin: {0} {1}", login, login == 0 ? string.Join(" ", (object[])dataOut) : error);
+
+            if (login != 0)
+            {
+                appru.Dispose();
+                return;
+            }
+
             Console.WriteLine("BuscarFechaServidor: {0}", appru.BuscarFechaServidor());
 
             object ownerData = null;
