@@ -1,7 +1,12 @@
 namespace KSlAppruBD.Tests
 {
     using System;
+    using System.IO;
+    using System.Reflection;
     using System.Runtime.InteropServices;
+    using System.ServiceModel;
+    using System.Text;
+    using System.Threading;
     using KSlAppruBD;
     using Xunit;
 
@@ -69,7 +74,7 @@ namespace KSlAppruBD.Tests
                 string error;
 
                 propio.Reiniciar();
-                Assert.Equal(0, appru.EjecutarSQL(new object[] { "SELECT 1" }, out dataOut, out error));
+                Assert.Equal(0, appru.Progreso(new object[] { "SELECT 1" }, out dataOut, out error));
                 Assert.Equal(new object[] { "ana", "", "SELECT 1" }, (object[])dataOut);
 
                 propio.Reiniciar();
@@ -96,6 +101,74 @@ namespace KSlAppruBD.Tests
                 Assert.Equal("Usuario o clave no válidos", e.Message);
                 appru.Dispose();
             }
+        }
+
+        [Fact]
+        public void LostServer_LoginAndProcesarReportFailure()
+        {
+            Servidor propio = new Servidor();
+            KSlAppru appru = propio.Ingresar("ana", "secreta"), otro = propio.Ingresar("ana", "secreta");
+            object dataOut;
+            string error;
+            propio.Dispose();
+
+            Assert.Equal(1, appru.ProgramLogin(new object[] { "ana", "secreta" }, out dataOut, out error));
+            Assert.NotEqual("", error);
+            Assert.Equal(1, otro.Procesar(new object[] { "x" }, out dataOut, out error));
+            appru.Dispose();
+            otro.Dispose();
+        }
+
+        /// <summary>
+        /// Holds up the stand-in's log line of each call that carries "lento", so the call outlasts a short client timeout.
+        /// </summary>
+        private class Lento : StringWriter
+        {
+            public int Llamadas;
+
+            public override void WriteLine(string value)
+            {
+                if (value.Contains("lento"))
+                {
+                    Interlocked.Increment(ref Llamadas);
+                    Thread.Sleep(2000);
+                }
+            }
+        }
+
+        [Fact]
+        public void Timeout_ApplyUpdatesAndEjecutarSQLAreNotSentAgain()
+        {
+            KSlAppru appru = servidor.Ingresar("ana", "secreta");
+
+            // KSlAppru's channel waits WCF's default minute; each call below gets one second.
+            FieldInfo com = typeof(KSlAppru).GetField("com", BindingFlags.NonPublic | BindingFlags.Instance);
+            Lento lento = new Lento();
+            TextWriter salida = Console.Out;
+            Console.SetOut(lento);
+
+            try
+            {
+                object dataOut, ownerData = null;
+                string error;
+                int errorCount;
+                ((IContextChannel)com.GetValue(appru)).OperationTimeout = TimeSpan.FromSeconds(1);
+                Assert.Throws<COMException>(() => appru.AS_ApplyUpdates("Doble", Encoding.UTF8.GetBytes("lento"), -1, out errorCount, ref ownerData));
+
+                ((IContextChannel)com.GetValue(appru)).OperationTimeout = TimeSpan.FromSeconds(1);
+                Assert.Throws<COMException>(() => appru.EjecutarSQL(new object[] { "lento" }, out dataOut, out error));
+                Thread.Sleep(3000);
+            }
+            finally
+            {
+                Console.SetOut(salida);
+            }
+
+            Assert.Equal(2, lento.Llamadas);
+            int recsOut;
+            object parametros = DBNull.Value, owner = null;
+            Assert.Equal("lento", Encoding.UTF8.GetString((byte[])appru.AS_GetRecords("Doble", -1, out recsOut, 0, "", ref parametros, ref owner)));
+            appru.Dispose();
         }
     }
 }

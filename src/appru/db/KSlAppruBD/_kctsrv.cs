@@ -82,20 +82,11 @@ namespace KSlAppruBD
                 }
             }
 
-            catch (TimeoutException )
+            catch (TimeoutException e)
             {
                 InicializaServer();
 
-                Result = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out ErrorCount, ref OwnerData);
-
-                if (Result == null)
-                {
-                    return DBNull.Value;
-                }
-                else
-                {
-                    return Result;
-                }
+                throw new COMException(e.GetType().FullName + e.Message);
             }
 
             catch (Exception e)
@@ -412,7 +403,7 @@ namespace KSlAppruBD
                 p_data_out = 0;
                 p_txtError = e.Message;
 
-                return 0;
+                return 1;
             }
 
             catch (TimeoutException e)
@@ -420,7 +411,7 @@ namespace KSlAppruBD
                 p_data_out = 0;
                 p_txtError = e.Message;
 
-                return 0;
+                return 1;
             }
 
             catch (Exception e)
@@ -662,17 +653,11 @@ namespace KSlAppruBD
                 return num;
             }
 
-            catch (TimeoutException)
+            catch (TimeoutException e)
             {
                 InicializaServer();
 
-                data_in = (object[])pDataIN;
-
-                num = com.EjecutarSQL(data_in, out _out, out pStError);
-
-                pDataOUT = _out;
-
-                return num;
+                throw new COMException(e.GetType().FullName + "  " + e.Message );
             }
 
             catch (Exception e)
@@ -706,7 +691,7 @@ namespace KSlAppruBD
                 pDataOut = 0;
                 pStError = e.Message;
 
-                return 0;
+                return 1;
             }
 
             catch (TimeoutException e)
@@ -714,7 +699,7 @@ namespace KSlAppruBD
                 pDataOut = 0;
                 pStError = e.Message;
 
-                return 0;
+                return 1;
             }
 
             catch (Exception e)
